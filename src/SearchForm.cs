@@ -260,7 +260,7 @@ namespace niconicoSeigaGetter
                     // 削除中でないか
                     if (info.State != 1)
                     {
-                        dataGridView1.Rows.Remove(row);
+                        searchWordInfos.Remove(info);
                     }
 
                 }
