@@ -18,11 +18,15 @@ namespace niconicoSeigaGetter
          */
         private static int lastIdentifier = 0;
 
+        /**
+         * 状態ごとの画像（一度だけ読み込み、全行で共有する）
+         */
+        private static readonly Image[] stateImages = { LoadStateImage(0), LoadStateImage(1), LoadStateImage(2), LoadStateImage(3) };
+
         private int state;
         private string description;
         private int progress;
         private string folderPath;
-        private Image stateImage;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -40,7 +44,6 @@ namespace niconicoSeigaGetter
             this.progress = 0;
             this.folderPath = "";
             this.state = 0;
-            this.stateImage = LoadStateImage(0);
         }
 
         public int Identifier { get; private set; }
@@ -80,7 +83,6 @@ namespace niconicoSeigaGetter
             set
             {
                 state = value;
-                stateImage = LoadStateImage(value);
                 OnPropertyChanged("State");
                 OnPropertyChanged("StateImage");
             }
@@ -90,7 +92,7 @@ namespace niconicoSeigaGetter
         {
             get
             {
-                return stateImage;
+                return stateImages[state];
             }
         }
 
