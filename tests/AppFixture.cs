@@ -63,6 +63,15 @@ namespace niconicoSeigaGetter.Tests
             return (System.ComponentModel.BindingList<SearchInfo>)Get<CustomDataGridView>(form, "dataGridView1").DataSource;
         }
 
+        /// <summary>
+        /// Types the word into the text box and clicks the add button beside it.
+        /// </summary>
+        public static void Add(SearchForm form, string textBoxName, string buttonName, string word)
+        {
+            Get<TextBox>(form, textBoxName).Text = word;
+            Click(form, buttonName);
+        }
+
         public static SearchForm ShowSearchForm()
         {
             SearchForm form = new SearchForm();

@@ -27,8 +27,7 @@ namespace niconicoSeigaGetter.Tests
         private static void Add(SearchForm form, bool tag, string word)
         {
             Ui.Get<RadioButton>(form, tag ? "radioButtonTag" : "radioButtonKeyword").Checked = true;
-            Ui.Get<TextBox>(form, "textBoxSearchWord").Text = word;
-            Ui.Click(form, "buttonAddSearchWord");
+            Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", word);
         }
 
         private static string[] Files(string folder)
@@ -49,8 +48,7 @@ namespace niconicoSeigaGetter.Tests
             {
                 Add(form, false, "夏");
                 Add(form, true, "雪");
-                Ui.Get<TextBox>(form, "textBoxIllustratorID").Text = "222222";
-                Ui.Click(form, "buttonAddIllustratorID");
+                Ui.Add(form, "textBoxIllustratorID", "buttonAddIllustratorID", "222222");
                 Add(form, false, "存在しない");
                 Ui.WhenShown<AccountForm>(dialog =>
                 {

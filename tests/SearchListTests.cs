@@ -8,12 +8,6 @@ namespace niconicoSeigaGetter.Tests
     [Collection("App")]
     public class SearchListTests
     {
-        private static void Add(SearchForm form, string textBoxName, string buttonName, string word)
-        {
-            Ui.Get<TextBox>(form, textBoxName).Text = word;
-            Ui.Click(form, buttonName);
-        }
-
         [Fact]
         public void AddButtonsMakeRowsOfTheChosenType()
         {
@@ -21,13 +15,13 @@ namespace niconicoSeigaGetter.Tests
             {
                 Ui.Get<RadioButton>(form, "radioButtonTag").Checked = true;
                 Assert.Equal("検索タグ追加", Ui.Get<Button>(form, "buttonAddSearchWord").Text);
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "空");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "空");
                 Ui.Get<RadioButton>(form, "radioButtonKeyword").Checked = true;
                 Assert.Equal("検索キーワード追加", Ui.Get<Button>(form, "buttonAddSearchWord").Text);
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "夏");
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "");
-                Add(form, "textBoxIllustratorID", "buttonAddIllustratorID", "111111");
-                Add(form, "textBoxIllustratorID", "buttonAddIllustratorID", "");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "夏");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "");
+                Ui.Add(form, "textBoxIllustratorID", "buttonAddIllustratorID", "111111");
+                Ui.Add(form, "textBoxIllustratorID", "buttonAddIllustratorID", "");
 
                 BindingList<SearchInfo> list = Ui.List(form);
                 Assert.Equal(3, list.Count);
@@ -45,9 +39,9 @@ namespace niconicoSeigaGetter.Tests
         {
             using (SearchForm form = Ui.ShowSearchForm())
             {
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "a");
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "b");
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "c");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "a");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "b");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "c");
                 Ui.List(form)[1].State = 1;
 
                 Ui.Get<CustomDataGridView>(form, "dataGridView1").SelectAll();
@@ -64,8 +58,8 @@ namespace niconicoSeigaGetter.Tests
             using (SearchForm form = Ui.ShowSearchForm())
             {
                 CustomDataGridView grid = Ui.Get<CustomDataGridView>(form, "dataGridView1");
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "a");
-                Add(form, "textBoxSearchWord", "buttonAddSearchWord", "b");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "a");
+                Ui.Add(form, "textBoxSearchWord", "buttonAddSearchWord", "b");
                 DataGridViewProgressBarColumn column = (DataGridViewProgressBarColumn)grid.Columns["Progress"];
                 column.Maximum = 200;
                 foreach (DataGridViewRow row in grid.Rows)
