@@ -145,6 +145,10 @@ namespace niconicoSeigaGetter
                 clipBounds.Height,
                 System.Drawing.GraphicsUnit.Pixel,
                 att);
+
+            // 描画ごとに作成したビットマップと属性を解放する
+            bg.Dispose();
+            att.Dispose();
         }
 
         protected override void Dispose(bool disposing)

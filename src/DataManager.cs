@@ -3,10 +3,12 @@
  * folder, a period index and checkbox flags for categories and folder layout. The constructor
  * fills defaults and creates a default folder under the user's Pictures folder. LoadSetting
  * overwrites every value from the application settings, and SaveSetting writes them back and
- * persists them. Callers reach the object through GetInstance, change properties, and must call
- * SaveSetting for changes to outlast the process.
+ * persists them, the password encrypted for the current user. Callers reach the object through
+ * GetInstance, change properties, and must call SaveSetting for changes to outlast the process.
  */
 using System;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace niconicoSeigaGetter
 {
@@ -151,6 +153,15 @@ namespace niconicoSeigaGetter
             // settings lookup.
             this.MailAddress = (string)Properties.Settings.Default["MailAddress"];
             this.Password = (string)Properties.Settings.Default["Password"];
+            // 暗号化して保存したパスワードを復号する
+            try
+            {
+                this.Password = Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(this.Password), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception e) when (e is FormatException || e is CryptographicException)
+            {
+                // 暗号化していない以前の設定の値はそのまま使う
+            }
 
             this.FolderPath = (string)Properties.Settings.Default["FolderPath"];
 
@@ -177,7 +188,8 @@ namespace niconicoSeigaGetter
         {
             // 設定の保存
             Properties.Settings.Default["MailAddress"] = this.MailAddress;
-            Properties.Settings.Default["Password"] = this.Password;
+            // パスワードは現在のユーザーだけが復号できるように暗号化して保存する
+            Properties.Settings.Default["Password"] = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(this.Password), null, DataProtectionScope.CurrentUser));
             Properties.Settings.Default["FolderPath"] = this.FolderPath;
             // The stored value is read back after assignment, so an empty path is replaced by the
             // default before anything is persisted.

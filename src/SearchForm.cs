@@ -289,6 +289,11 @@ namespace niconicoSeigaGetter
                     DataManager.GetInstance().MailAddress = accountForm.MailAddress;
                     DataManager.GetInstance().Password = accountForm.Password;
                 }
+                else
+                {
+                    // キャンセルされたら保存を開始しない
+                    return;
+                }
             }
             
 
@@ -429,9 +434,12 @@ namespace niconicoSeigaGetter
             do
             {
                 SearchInfo info = null;
-                if (this.safeCollection.Count > 0)
+                lock (this.safeCollection.SyncRoot)
                 {
-                    info = this.safeCollection[0];
+                    if (this.safeCollection.Count > 0)
+                    {
+                        info = this.safeCollection[0];
+                    }
                 }
 
 
@@ -577,7 +585,7 @@ namespace niconicoSeigaGetter
                 string illustratorName = "";
                 if (info.SearchType == 2)
                 {
-                    string matchString2 = String.Format("<a id=\"nicodic_user_{0:s}\" title=\"([^\"]+)\"", info.SearchWord);
+                    string matchString2 = String.Format("<a id=\"nicodic_user_{0:s}\" title=\"([^\"]+)\"", Regex.Escape(info.SearchWord));
                     illustratorName = GetFirstMatchString(html, matchString2);
                 }
 
@@ -587,7 +595,7 @@ namespace niconicoSeigaGetter
                     string matchString2 = "";
                     if (info.SearchType == 0)
                     {
-                        matchString2 = String.Format("<a href=\"/search/{0:s}\\?track=seiga_illust_keyword&target=illust\">イラスト\\(([0-9]+)\\)</a></div>", System.Web.HttpUtility.UrlEncode(searchWord));
+                        matchString2 = String.Format("<a href=\"/search/{0:s}\\?track=seiga_illust_keyword&target=illust\">イラスト\\(([0-9]+)\\)</a></div>", Regex.Escape(System.Web.HttpUtility.UrlEncode(searchWord)));
                     }
                     else if (info.SearchType == 1)
                     {

@@ -7,7 +7,8 @@ namespace niconicoSeigaGetter.Tests
 {
     /// <summary>
     /// Runs the worker thread against stubs/image_site.py, whose works.tsv holds 夏の空, 夏の海 and
-    /// 夏の山 (tag 風景) by illustrator 111111, and 冬の空 (tag 雪) and ねこ by 222222 みどり.
+    /// 夏の山 (tag 風景) by illustrator 111111, 冬の空 (tag 雪) and ねこ by 222222 みどり, and
+    /// blue bird by 333333.
     /// </summary>
     [Collection("App")]
     public class SaveTests
@@ -50,6 +51,7 @@ namespace niconicoSeigaGetter.Tests
                 Add(form, true, "雪");
                 Ui.Add(form, "textBoxIllustratorID", "buttonAddIllustratorID", "222222");
                 Add(form, false, "存在しない");
+                Add(form, false, "blue bird");
                 Ui.WhenShown<AccountForm>(dialog =>
                 {
                     dialog.MailAddress = "user@example.com";
@@ -64,10 +66,11 @@ namespace niconicoSeigaGetter.Tests
                 Assert.Equal(new[] { "2000001.png" }, Files(folder + "雪"));
                 Assert.Equal(new[] { "2000001.png", "2000002.png" }, Files(folder + "222222_みどり"));
                 Assert.False(Directory.Exists(folder + "存在しない"));
+                Assert.Equal(new[] { "3000001.png" }, Files(folder + "blue bird"));
                 Assert.NotEqual(File.ReadAllBytes(folder + "夏/1000001.png"), File.ReadAllBytes(folder + "夏/1000002.png"));
 
                 Assert.All(list, info => Assert.Equal(2, info.State));
-                Assert.Equal(new[] { 100, 100, 100, 0 }, list.Select(info => info.Progress));
+                Assert.Equal(new[] { 100, 100, 100, 0, 100 }, list.Select(info => info.Progress));
                 Assert.Equal("[2ページ目完了] [保存画像数:3 / 画像総数:3]", list[0].Description);
                 Assert.Equal("[絵師:みどり] [1ページ目完了] [保存画像数:2 / 画像総数:2]", list[2].Description);
                 Assert.Equal(folder + "222222_みどり", list[2].FolderPath);

@@ -25,6 +25,7 @@ namespace niconicoSeigaGetter.Tests
             data.PeriodIndex = 0;
             data.StoreByRanking = true;
             Properties.Settings.Default.Reload();
+            Assert.DoesNotContain("savedpw", (string)Properties.Settings.Default["Password"]);
             data.LoadSetting();
 
             Assert.Equal("saved@example.com", data.MailAddress);
@@ -32,6 +33,11 @@ namespace niconicoSeigaGetter.Tests
             Assert.Equal("/tmp/saved/", data.FolderPath);
             Assert.Equal(3, data.PeriodIndex);
             Assert.False(data.StoreByRanking);
+
+            // a password saved in plain text before it was encrypted is still read
+            Properties.Settings.Default["Password"] = "plainpw";
+            data.LoadSetting();
+            Assert.Equal("plainpw", data.Password);
 
             data.FolderPath = "";
             Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.MyPictures) + "\\niconicoSeigaGetter\\", data.FolderPath);
