@@ -49,7 +49,6 @@ namespace niconicoSeigaGetter
             // image set the method stops after this step.
             base.PaintBackground(graphics, clipBounds, gridBounds);
 
-            System.Drawing.Size size;
             System.Drawing.Bitmap bg;
 
             int numX;
@@ -58,7 +57,6 @@ namespace niconicoSeigaGetter
             int xx;
             int yy;
 
-            System.Drawing.Rectangle source;
             System.Drawing.Rectangle dist;
 
 
@@ -119,15 +117,13 @@ namespace niconicoSeigaGetter
                             backImage.Size.Width,
                             backImage.Size.Height);
 
-                        source = new System.Drawing.Rectangle(0, 0, backImage.Size.Width, backImage.Size.Height);
-
                         g.DrawImage(
                             backImage,
                             dist,
                             0,
                             0,
-                            source.Width,
-                            source.Height,
+                            backImage.Size.Width,
+                            backImage.Size.Height,
                             System.Drawing.GraphicsUnit.Pixel,
                             att);
                     }
