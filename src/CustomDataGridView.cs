@@ -17,7 +17,7 @@ namespace niconicoSeigaGetter
         /// Alpha multiplier fed into Matrix33; it is only ever set to 1 here, so tiles are drawn
         /// fully opaque.
         /// </summary>
-        private float tranceparency = 1;
+        private float opacity = 1;
 
         private IContainer components = null;
 
@@ -37,7 +37,7 @@ namespace niconicoSeigaGetter
         public CustomDataGridView()
         {
             InitializeComponent();
-            tranceparency = 1;
+            opacity = 1;
         }
 
         protected override void PaintBackground(
@@ -57,7 +57,7 @@ namespace niconicoSeigaGetter
             int xx;
             int yy;
 
-            System.Drawing.Rectangle dist;
+            System.Drawing.Rectangle dest;
 
 
             if (backImage == null)
@@ -72,7 +72,7 @@ namespace niconicoSeigaGetter
             matrix.Matrix00 = 1;
             matrix.Matrix11 = 1;
             matrix.Matrix22 = 1;
-            matrix.Matrix33 = tranceparency;
+            matrix.Matrix33 = opacity;
             matrix.Matrix44 = 1;
 
             ImageAttributes att = new ImageAttributes();
@@ -111,7 +111,7 @@ namespace niconicoSeigaGetter
                         // Shifting each tile left and up by the control's location aligns the
                         // pattern with the parent's origin; parts falling outside the bitmap are
                         // clipped.
-                        dist = new System.Drawing.Rectangle(
+                        dest = new System.Drawing.Rectangle(
                             -this.Location.X + xx * backImage.Size.Width,
                             -this.Location.Y + yy * backImage.Size.Height,
                             backImage.Size.Width,
@@ -119,7 +119,7 @@ namespace niconicoSeigaGetter
 
                         g.DrawImage(
                             backImage,
-                            dist,
+                            dest,
                             0,
                             0,
                             backImage.Size.Width,
